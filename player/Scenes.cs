@@ -83,7 +83,7 @@ static class Scenes
         ChangeColor sfondo = Picture("Sfondo", "sfondo").gameObject.AddComponent<ChangeColor>();
         sfondo.A = Blu;
         sfondo.B = Rosso;
-        sfondo.animTime = 0.8f;
+        sfondo.animTime = 0.5f;
 
         GameObject titolo = Obj("Titolo");
         Tween tween = titolo.AddComponent<Tween>();
@@ -91,7 +91,7 @@ static class Scenes
         (tween.startMarker, tween.endMarker, tween.deltaDelay, tween.animTime) = (new Vector3(0, 700, 0), new Vector3(0, 350, 0), 0.3f, 0.8f);
         Fluttua fluttua = titolo.AddComponent<Fluttua>();
         fluttua.tween = tween;
-        (fluttua.startMarker, fluttua.endMarker, fluttua.deltaDelay, fluttua.speed) = (new Vector3(0, 350, 0), new Vector3(0, 380, 0), 1.5f, 0.5f);
+        (fluttua.startMarker, fluttua.endMarker, fluttua.deltaDelay, fluttua.speed) = (new Vector3(0, 350, 0), new Vector3(0, 380, 0), 2, 0.5f);
 
         GameObject logo = Obj("Logo");
         logo.transform.localScale = new Vector3(0, 0, 1);
@@ -100,7 +100,7 @@ static class Scenes
         (tweenScale.startMarker, tweenScale.endMarker, tweenScale.deltaDelay, tweenScale.animTime) = (new Vector3(0, 0, 1), new Vector3(1, 1, 1), 0.5f, 0.6f);
         ScaleLoop scaleLoop = logo.AddComponent<ScaleLoop>();
         scaleLoop.tween = tweenScale;
-        (scaleLoop.startMarker, scaleLoop.endMarker, scaleLoop.deltaDelay, scaleLoop.speed) = (new Vector3(1, 1, 1), new Vector3(1.1f, 1.1f, 1), 1.5f, 0.5f);
+        (scaleLoop.startMarker, scaleLoop.endMarker, scaleLoop.deltaDelay, scaleLoop.speed) = (new Vector3(1, 1, 1), new Vector3(1.1f, 1.1f, 1), 2, 0.5f);
 
         GameObject pulsanti = Obj("Pulsanti");
         pulsanti.transform.localPosition = new Vector3(0, -900, 0);

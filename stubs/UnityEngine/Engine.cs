@@ -49,17 +49,24 @@ namespace UnityEngine
             SystemInfo.supportsGyroscope = true;
         }
 
+        static bool Known(string name)
+        {
+            if (!scenes.ContainsKey(name))
+                Console.WriteLine($"Scene '{name}' couldn't be loaded because it has not been added to the build settings");
+            return scenes.ContainsKey(name);
+        }
+
         internal static void Load(string name)
         {
-            if (scenes.ContainsKey(name))
+            if (Known(name))
                 pending = name;
-            else
-                Console.WriteLine($"Scene '{name}' couldn't be loaded because it has not been added to the build settings");
         }
 
         /// <summary>Destroys every object not kept by DontDestroyOnLoad, then builds the named scene.</summary>
         public static void Open(string name)
         {
+            if (!Known(name))
+                return;
             foreach (GameObject o in objects.Where(o => !o.kept))
                 o.destroyed = true;
             objects.RemoveAll(o => o.destroyed);
