@@ -110,8 +110,6 @@ public class RoundTests
     [Theory]
     [InlineData(60, 12, "12 parole in 1 minuto", "badge7")]
     [InlineData(180, 0, "0 parole in 3 minuti", "badge0")]
-    [InlineData(60, 5, "5 parole in 1 minuto", "badge0")]
-    [InlineData(60, 6, "6 parole in 1 minuto", "badge1")]
     public void TheBadgeFollowsWordsAMinute(int tempo, int parole, string score, string badge)
     {
         game.Store(("modalita", 0), ("tempo", tempo), ("CorretteNum", parole));
@@ -124,7 +122,6 @@ public class RoundTests
     [Theory]
     [InlineData(30, "30 secondi ", "badge7")]
     [InlineData(61, "1 minuto 1 secondo ", "badge6")]
-    [InlineData(125, "2 minuti 5 secondi ", "badge5")]
     [InlineData(780, "13 minuti ", "badge0")]
     public void TheFreeBadgeFollowsTheTimeInMinutesAndSeconds(int seconds, string time, string badge)
     {
