@@ -132,20 +132,15 @@ namespace UnityEngine
     {
         public enum Axis { Horizontal, Vertical }
 
-        public Vector2 sizeDelta;
-
         public Vector3 anchoredPosition3D
         {
             get => localPosition;
             set => localPosition = value;
         }
 
+        /// <summary>No renderer: a size changes nothing that runs here.</summary>
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
         {
-            if (axis == Axis.Horizontal)
-                sizeDelta.x = size;
-            else
-                sizeDelta.y = size;
         }
     }
 }
