@@ -149,7 +149,7 @@ void Update()
             StartCoroutine(RispostaSbagliata());
             StartCoroutine(resetTheTime());
           }
-        } else {
+        } else if (!resetTime) {
           StartCoroutine(RispostaCorretta());
           StartCoroutine(resetTheTime());
         }

@@ -93,6 +93,10 @@ public class RoundTests
         Assert.StartsWith("RisultatiFree", shows[2]);
         Assert.Contains("Punteggio \"hai indovinato la parola gatto in 3 secondi \"", shows[2]);
         Assert.Equal(3, PlayerPrefs.GetInt("tempoFree"));
+
+        string[] taps = Game.Shows(game.Run("nogyro\n" + Round("Free", "type Parola gatto\n") + "tap 300 500\nwait 3\nshow\ntap 300 500\nwait 3\nshow\n"));
+        Assert.StartsWith("GiocoArcade", taps[0]);
+        Assert.Contains("gatto in 3 secondi", taps[1]);
     }
 
     [Fact]
