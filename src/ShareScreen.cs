@@ -83,6 +83,7 @@ public class ShareScreen : MonoBehaviour {
 		EnableButtons();
 		//Convert the image to PNG
 		byte[] dataToSave = screenTexture.EncodeToPNG();
+		Destroy(screenTexture);
 
 				//Create a file name for it sotring the date of creation
 		string destination = System.IO.Path.Combine (Application.persistentDataPath, System.DateTime.Now.ToString ("yyyy-MM-dd-HHmmss") + ".png");
@@ -105,7 +106,7 @@ public class ShareScreen : MonoBehaviour {
 						//Put the URI as extra in the intent, also indicating that you're sharing an Image
 			intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_STREAM"), uriObject);
 			intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_TEXT"), "Guarda il mio punteggio su INFRONTE!");
-			intentObject.Call<AndroidJavaObject> ("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject> ("setType", "image/png");
 
 
 			//Create a chooser to select between apps. You don't need to add the chooser, but it'll mimic a more native application

@@ -26,6 +26,7 @@ public class setupCategorie : MonoBehaviour {
     public Sprite[] spriteOn;
 
     List<Categoria> selected;
+    List<GameObject> cards = new List<GameObject>();
 
     public InputField freeInput;
     public Text inputPH;
@@ -106,6 +107,7 @@ public class setupCategorie : MonoBehaviour {
             newE.transform.SetParent(parent.transform);
             newE.transform.localScale = new Vector3(1,1,1);
             newE.tag = "categoria";
+            cards.Add(newE);
             newE.transform.localPosition = new Vector3(960 + i * 710,-240,0);
             // Images are read from persistent storage as prefix plus the category's img plus
             // ".jpg"; a missing file makes ReadAllBytes throw and stops building the rest of the
@@ -171,9 +173,8 @@ public class setupCategorie : MonoBehaviour {
     }
 
     void setSelected(int index){
-        // Relies on FindGameObjectsWithTag returning cards in creation order so that position i
-        // matches the saved index; the highlight follows that order, not the card clicked.
-        GameObject[] tutti = GameObject.FindGameObjectsWithTag("categoria");
+        // Cards are kept in creation order, so position i matches the saved index.
+        List<GameObject> tutti = cards;
         PlayerPrefs.SetInt(pf,index);
         int i = 0;
         foreach(GameObject obj in tutti){

@@ -18,6 +18,9 @@ namespace UnityEngine
             return (T)(Object)copy;
         }
 
+        /// <summary>Frees a texture's pixels; textures are the only objects the scripts destroy.</summary>
+        public static void Destroy(Object target) => (target as Texture2D)?.bitmap.Dispose();
+
         public static void DontDestroyOnLoad(Object target)
         {
             ((GameObject)target).kept = true;
@@ -54,8 +57,6 @@ namespace UnityEngine
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name);
 
         public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.tag == tag);
-
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.Where(o => o.tag == tag).ToArray();
 
         internal GameObject Copy(Transform parent)
         {

@@ -190,7 +190,7 @@ namespace UnityEngine
     /// <summary>Decode and encode are SkiaSharp's; with no renderer, pixels read from the screen stay blank.</summary>
     public class Texture2D : Object
     {
-        SKBitmap bitmap;
+        internal SKBitmap bitmap;
 
         public Texture2D(int width, int height) => bitmap = new SKBitmap(width, height);
 
