@@ -174,10 +174,9 @@ public class setupCategorie : MonoBehaviour {
 
     void setSelected(int index){
         // Cards are kept in creation order, so position i matches the saved index.
-        List<GameObject> tutti = cards;
         PlayerPrefs.SetInt(pf,index);
         int i = 0;
-        foreach(GameObject obj in tutti){
+        foreach(GameObject obj in cards){
             if (i == index){
                 obj.transform.GetChild(1).GetComponent<Image>().color = Color.white;
             }else{
