@@ -91,8 +91,7 @@ public class GyroManager : MonoBehaviour
       gyro.enabled = true;
     }
 
-    string parolona = PlayerPrefs.GetString("ParolaFree");
-    parola.text = parolona;
+    parola.text = PlayerPrefs.GetString("ParolaFree");
 
     StartCoroutine(resetTheTime());
 }

@@ -66,8 +66,8 @@ private void parseScore(int tempo, int type, int numParole = 0) {
     bool check = false;
     int index = 0;
     while (index < freeSteps.Length && !check) {
-      Debug.Log((float)((float)tempo/60f));
-      if (freeSteps[index] > (float)((float)tempo/60f)) {
+      Debug.Log(tempo/60f);
+      if (freeSteps[index] > tempo/60f) {
         check = true;
       } else {
         index ++;
