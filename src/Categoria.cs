@@ -14,12 +14,12 @@ public class Categoria
   public string imgUrl;
   public string rules;
 
-  public Categoria(string nomeS, string imgS, string imgUrlS, string rulez) {
+  public Categoria(string nomeS, string imgS, string imgUrlS, string rulesS) {
     this.listaParole = new List<Parola>();
     this.img = imgS;
     this.nome = nomeS;
     this.imgUrl = imgUrlS;
-    this.rules = rulez;
+    this.rules = rulesS;
   }
 
   public void addParola(Parola parola) {

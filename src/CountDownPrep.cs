@@ -34,21 +34,21 @@ public class CountDownPrep : MonoBehaviour {
 			selected = find.GetComponent<GetJson> ().arcade;
 			pf = "selectedCatArcade";
 
-			int score = PlayerPrefs.GetInt (pf);
+			int index = PlayerPrefs.GetInt (pf);
 
 			// The saved category index must be a valid position in the selected list.
-			titoloCat.text = selected [score].nome.ToLower();
-			descCat.text = selected [score].rules.ToLower();
+			titoloCat.text = selected [index].nome.ToLower();
+			descCat.text = selected [index].rules.ToLower();
 
 		} else if (type == 1) {
 
 			selected = find.GetComponent<GetJson> ().mimo;
 			pf = "selectedCatMimo";
 
-			int score = PlayerPrefs.GetInt (pf);
+			int index = PlayerPrefs.GetInt (pf);
 
-			titoloCat.text = selected [score].nome.ToLower();
-			descCat.text = selected [score].rules.ToLower();
+			titoloCat.text = selected [index].nome.ToLower();
+			descCat.text = selected [index].rules.ToLower();
 
 		} else {
 		
