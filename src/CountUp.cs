@@ -163,22 +163,19 @@ public class CountUp : MonoBehaviour {
     /// </summary>
     string MiglioraTempo(int tempo)
     {
-        string convert;
-        string converts;
-        int s1 = tempo % 60;
-        if (s1 < 10)
+        string secondi;
+        int secondiNum = tempo % 60;
+        if (secondiNum < 10)
         {
-            converts = "0" + s1;
+            secondi = "0" + secondiNum;
         }
 
         else
         {
-            converts = s1.ToString();
+            secondi = secondiNum.ToString();
         }
 
-        convert = "0" + tempo / 60 + ":" + converts;
-
-        return convert;
+        return "0" + tempo / 60 + ":" + secondi;
 
 
     }
