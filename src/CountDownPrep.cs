@@ -76,11 +76,8 @@ public class CountDownPrep : MonoBehaviour {
 		// display can reach 0.
 		if (timeRemaining > 0.5 && timeGo) {
 
-			if(timeRemaining >0.5f)
-			{
-				remTime = ( int )Mathf.Round(timeRemaining);
-			}
-			
+			remTime = ( int )Mathf.Round(timeRemaining);
+
 		}
 
 		else if (timeGo) {
